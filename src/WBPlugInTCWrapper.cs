@@ -18,6 +18,11 @@ namespace Teamcenter.MELMEDEX {
         /// </summary>
         private unsafe WBPlugInTC* wbplugintc;
 
+        public unsafe WBPlugInTCWrapper()
+        {
+            wbplugintc = Module1.@new();
+        }
+
         private void OnDispose()
         {
         }
@@ -147,4 +152,38 @@ internal struct NativeBlock39
 internal struct NativeBlock40
 {
     private long adf;
+}
+
+[NativeCppClass]
+[DebugInfoInPDB]
+[MiscellaneousBits(65)]
+[UnsafeValueType]
+internal struct WBPlugInTC
+{
+    public int session;
+}
+
+internal static class Module1
+{
+    public unsafe static WBPlugInTC* @new()
+    {
+        var p = (WBPlugInTC*)Marshal.AllocHGlobal(sizeof(WBPlugInTC));
+        p->session = SessionServer.Open();
+        return p;
+    }
+
+    public unsafe static int zc(WBPlugInTC* p)
+    {
+        return SessionServer.Close(p->session);
+    }
+
+    public unsafe static void zg(WBPlugInTC* p)
+    {
+        SessionServer.Close(p->session);
+    }
+
+    public unsafe static void delete(WBPlugInTC* p)
+    {
+        Marshal.FreeHGlobal((IntPtr)p);
+    }
 }
