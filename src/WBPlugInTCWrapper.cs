@@ -23,8 +23,14 @@ namespace Teamcenter.MELMEDEX {
             wbplugintc = Module1.@new();
         }
 
+        ~WBPlugInTCWrapper()
+        {
+            Dispose(false);
+        }
+
         private void OnDispose()
         {
+            ReleaseNative();
         }
 
         private unsafe void ReleaseNative()
@@ -56,6 +62,10 @@ namespace Teamcenter.MELMEDEX {
             if (!disposing)
             {
                 ReleaseNative();
+            }
+            else
+            {
+                OnDispose();
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using Teamcenter.MELMEDEX;
 using Xunit;
 
@@ -11,5 +12,14 @@ public class WrapperTests
             Assert.Equal(0, wrapper.Logout());
             Assert.NotEqual(0, wrapper.Logout());
         }
+    }
+
+    [Fact]
+    public void DisposeTwiceLeavesNoNativeObject()
+    {
+        var wrapper = new WBPlugInTCWrapper();
+        wrapper.Dispose();
+        wrapper.Dispose();
+        Assert.Throws<NullReferenceException>(() => wrapper.Logout());
     }
 }
