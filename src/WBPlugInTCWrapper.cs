@@ -35,15 +35,12 @@ namespace Teamcenter.MELMEDEX {
 
         private unsafe void ReleaseNative()
         {
-            WBPlugInTC* s = null;
-            var t = wbplugintc;
-            if (t != null)
+            if (wbplugintc != null)
             {
-                s = t;
                 // zg gets the native object before delete frees it; calling it after delete would
                 // touch freed memory.
-                Module1.zg(s);
-                Module1.delete(s);
+                Module1.zg(wbplugintc);
+                Module1.delete(wbplugintc);
                 // Clearing the field makes later calls skip this block, so the object is deleted
                 // at most once.
                 wbplugintc = null;
